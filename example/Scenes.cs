@@ -24,12 +24,12 @@ public static class Scenes
 
     public static Func<string> Level()
     {
-        var score = Item("Score").AddComponent<ScoreManager>();
-        score.text = Item("ScoreText").AddComponent<TextMeshProUGUI>();
+        var score = new GameObject("Score").AddComponent<ScoreManager>();
+        score.text = new GameObject("ScoreText").AddComponent<TextMeshProUGUI>();
         score.maxCollectable = 3;
-        var timer = Item("Countdown").AddComponent<CountdownTimer>();
+        var timer = new GameObject("Countdown").AddComponent<CountdownTimer>();
         timer.startingTime = 30;
-        timer.countdownText = Item("CountdownText").AddComponent<TextMeshProUGUI>();
+        timer.countdownText = new GameObject("CountdownText").AddComponent<TextMeshProUGUI>();
         var player = Item("Player");
         var body = player.AddComponent<Rigidbody2D>();
         var movement = player.AddComponent<PlayerMovement>();

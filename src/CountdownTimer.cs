@@ -39,11 +39,11 @@ public class CountdownTimer : MonoBehaviour
         }
     }
 
-    public void ReduceTime(int collectableValue)
+    public void ReduceTime(int fakeNewsValue)
     {
-        Debug.Log(collectableValue);
+        Debug.Log(fakeNewsValue);
         // A cut larger than the remaining time makes it negative until Update reloads the scene.
-        currentTime -= collectableValue;
+        currentTime -= fakeNewsValue;
         Debug.Log(currentTime);
         countdownText.text = currentTime.ToString("0");
     }
